@@ -16,7 +16,7 @@ public class FeatureManager : MonoBehaviour {
 	}
 	
 	public static void handleException(string s) {
-		if(!exceptionFlag) {
+		if(exceptionFlag) {
 			exceptionFlag = false;
 			AndroidToast.ShowToastNotification("An exception has been encountered. Please help us resolve it by sending the mail.", 5);
 			SendEmail(s);
@@ -51,7 +51,12 @@ public class FeatureManager : MonoBehaviour {
 		Application.OpenURL("mailto:" + m_EmailID + "?subject=" + m_Subject + "&body=" + m_Body);
 	}
 		
+	// An exception report: the stack trace as the body.
 	public static void SendEmail(string s){
+		string m_EmailID = "feedback@studio.example";
+		string m_Subject = MyEscapeURL("Exception Report");
+		string m_Body = MyEscapeURL(s);
+		Application.OpenURL("mailto:" + m_EmailID + "?subject=" + m_Subject + "&body=" + m_Body);
 	}
 
 	public static string MyEscapeURL (string url) {

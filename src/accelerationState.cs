@@ -1,0 +1,2 @@
+// accel: tilt steering on; noAccel: off (pause, crash, button steering).
+public enum accelerationState { accel, noAccel }

@@ -1,0 +1,1 @@
+public enum leftRightState { left, right }
