@@ -194,7 +194,9 @@ public static class GameScene {
 	public static string State() {
 		string state = "level " + Application.loadedLevel + ", time " + Time.timeScale;
 		if(car != null) {
-			state += ", car x " + car.transform.position.x.ToString("0.0000", CultureInfo.InvariantCulture) + ", view " + cameras.camCount + ", shown:";
+			state += ", car x " + car.transform.position.x.ToString("0.0000", CultureInfo.InvariantCulture)
+				+ ", wheel " + car.transform.FindChild("Steering").eulerAngles.z.ToString("0.00", CultureInfo.InvariantCulture)
+				+ ", view " + cameras.camCount + ", shown:";
 			GameObject[] screens = { hud.hudScreen, hud.scoreScreen, hud.CarControlButtonScreen, hud.pauseButton.gameObject, hud.cameraButton,
 				hud.pauseScreen, hud.setting, hud.back_Button.gameObject, hud.gameEndScreen, hud.loadingScreen.gameObject };
 			foreach(GameObject screen in screens)

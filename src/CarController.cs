@@ -210,20 +210,22 @@ public class CarController : MonoBehaviour {
 				GameController.findCarSelect.Car[sC].transform.Translate(0, 0, 0);
 				
 				// Dead zone of ±0.01. Outside it the wheel turns with the tilt; inside it the
-				// wheel turns back against the last recorded direction.
+				// wheel turns back against the last recorded direction, as many steps as it turned.
 				if(direction < -0.01f){
 					GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0, 20 * Time.deltaTime);
 					leftOrRight = leftRightState.left;
+					steeringAntiLeft += 0.1f;
 				}
 				if(direction > 0.01f){
 					GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0, -20 * Time.deltaTime);
 					leftOrRight = leftRightState.right;
+					steeringAntiRight += 0.1f;
 				}
 				if(direction > -0.01f && direction < 0.01f){
 					if(leftOrRight == leftRightState.right)
-					{GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0, 20 * Time.deltaTime);}
+					{steeringAntiRoationRight();}
 					if(leftOrRight == leftRightState.left)
-					{GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0, -20 * Time.deltaTime);}
+					{steeringAntiRoationLeft();}
 				}
 			}
 		}

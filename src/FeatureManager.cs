@@ -61,7 +61,7 @@ public class FeatureManager : MonoBehaviour {
 
 	public static string MyEscapeURL (string url) {
 		string escapedURL = WWW.EscapeURL(url);
-		escapedURL.Replace(" ", "%20");
+		escapedURL = escapedURL.Replace("+", "%20");
 		return escapedURL;
 	}
 }

@@ -33,6 +33,7 @@ public class GameTests {
 	}
 
 	static float CarX { get { return GameScene.car.transform.position.x; } }
+	static float Wheel { get { return Part("Steering").eulerAngles.z; } }
 	static Transform Part(string name) { return GameScene.car.transform.FindChild(name); }
 	static Transform Camera { get { return GameObject.Find("MainCamera").transform; } }
 
@@ -70,6 +71,14 @@ public class GameTests {
 		Start(tilt: 1);
 		Do("tilt 0.5", "run 10");
 		Assert.Equal(1000.7f, CarX, 3);
+
+		// The wheel turns with the tilt and, once the phone is level, back to the centre and no further.
+		Assert.Equal(-3.33f, Wheel, 2);
+		Do("tilt 0", "run 30");
+		float centre = Wheel;
+		Assert.InRange(centre, -0.34f, 0.34f);
+		Do("run 30");
+		Assert.Equal(centre, Wheel);
 	}
 
 	[Fact]
@@ -209,12 +218,12 @@ public class GameTests {
 		FeatureManager.showToast("saved");
 		FeatureManager.showMessage("Title", "text");
 		string[] lines = printed.ToString().Split(Environment.NewLine);
-		Assert.StartsWith("open URL: mailto:feedback@studio.example?subject=Suggestions+for", lines[0]);
-		Assert.Contains(WWW.EscapeURL("Device Model: " + SystemInfo.deviceModel), lines[0]);
+		Assert.StartsWith("open URL: mailto:feedback@studio.example?subject=Suggestions%20for", lines[0]);
+		Assert.Contains(FeatureManager.MyEscapeURL("Device Model: " + SystemInfo.deviceModel), lines[0]);
 		Assert.DoesNotContain("Graphics", lines[0]);
-		Assert.StartsWith("open URL: mailto:feedback@studio.example?subject=Reporting+Issue", lines[1]);
-		Assert.Contains("Graphics+Memory+Size%3A+0", lines[1]);
-		Assert.Contains("Processor+Type", lines[1]);
+		Assert.StartsWith("open URL: mailto:feedback@studio.example?subject=Reporting%20Issue", lines[1]);
+		Assert.Contains("Graphics%20Memory%20Size%3A%200", lines[1]);
+		Assert.Contains("Processor%20Type", lines[1]);
 		Assert.Equal("open URL: mailto:feedback@studio.example?subject=&body=", lines[2]);
 		Assert.Equal("toast: saved", lines[3]);
 		Assert.Equal("message: Title: text", lines[4]);
@@ -229,7 +238,7 @@ public class GameTests {
 		string[] lines = printed.ToString().Split(Environment.NewLine);
 		Assert.Equal(3, lines.Length);
 		Assert.StartsWith("toast: An exception", lines[0]);
-		Assert.StartsWith("open URL: mailto:feedback@studio.example?subject=Exception+Report&body=", lines[1]);
+		Assert.StartsWith("open URL: mailto:feedback@studio.example?subject=Exception%20Report&body=", lines[1]);
 		Assert.Contains("AdScript.bannerShow", lines[1]);
 	}
 }
