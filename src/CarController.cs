@@ -184,14 +184,14 @@ public class CarController : MonoBehaviour {
 			carMinTiltLeft -= (0.03f*RouteClass.CarSpeed*Time.deltaTime*60);
 			GameController.findCarSelect.Car[sC].transform.Rotate(0, 0,  carMinTiltLeft);
 		}
-		steeringAntiRoationLeft ();
+		steeringAntiRotationLeft ();
 	}
 	void noMoveRight () {
 		if(carMinTiltRight >= 0f){
 				carMinTiltRight -= (0.03f*RouteClass.CarSpeed*Time.deltaTime*60);
 				GameController.findCarSelect.Car[sC].transform.Rotate(0, 0,  -carMinTiltRight);
 		}
-		steeringAntiRoationRight();
+		steeringAntiRotationRight();
 	}
 	
 
@@ -223,9 +223,9 @@ public class CarController : MonoBehaviour {
 				}
 				if(direction > -0.01f && direction < 0.01f){
 					if(leftOrRight == leftRightState.right)
-					{steeringAntiRoationRight();}
+					{steeringAntiRotationRight();}
 					if(leftOrRight == leftRightState.left)
-					{steeringAntiRoationLeft();}
+					{steeringAntiRotationLeft();}
 				}
 			}
 		}
@@ -274,19 +274,17 @@ public class CarController : MonoBehaviour {
 	/// 
 	/// </summary>
 	
-	void steeringAntiRoationLeft () {
+	void steeringAntiRotationLeft () {
 		// Undoes the wheel only while the counter is positive. Each frame removes 0.1, matching
 		// one moveLeft step.
 		if (GameController.findCarSelect.Car[sC].transform.position.x < 1000.715f && (steeringAntiLeft / 2) > 0){
-			float tempAntiRotation = -20*Time.deltaTime;
-			GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0,  tempAntiRotation);
+			GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0, -20 * Time.deltaTime);
 			steeringAntiLeft -= 0.1f;
 		}
 	}
-	void steeringAntiRoationRight () {
+	void steeringAntiRotationRight () {
 		if (GameController.findCarSelect.Car[sC].transform.position.x > 999.916f && (steeringAntiRight / 2) > 0){
-			float tempAntiRotation = 20*Time.deltaTime;
-			GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0,  tempAntiRotation);
+			GameController.findCarSelect.myCarSteering.transform.Rotate(0, 0, 20 * Time.deltaTime);
 			steeringAntiRight -= 0.1f;
 		}
 	}
