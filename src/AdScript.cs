@@ -156,7 +156,7 @@ void Start(){
 			banner.Hide ();
 		}catch(System.Exception e)
 		{	
-			FeatureManager.handleException(e.StackTrace.ToString());	
+			FeatureManager.handleException(e.StackTrace);	
 		}
 	}
 	
@@ -166,7 +166,7 @@ void Start(){
 		banner.Show ();
 		}catch(System.Exception e)
 		{	
-			FeatureManager.handleException(e.StackTrace.ToString());	
+			FeatureManager.handleException(e.StackTrace);	
 		}
 	}
 	
@@ -177,7 +177,7 @@ void Start(){
 			banner.Refresh ();
 		}catch(System.Exception e)
 		{	
-			FeatureManager.handleException(e.StackTrace.ToString());	
+			FeatureManager.handleException(e.StackTrace);	
 		}
 	}
 	
@@ -204,7 +204,7 @@ void Start(){
 			SA_Singleton<AndroidAdMobController>.Instance.ShowInterstitialAd ();
 		}catch(System.Exception e)
 		{	
-			FeatureManager.handleException(e.StackTrace.ToString());	
+			FeatureManager.handleException(e.StackTrace);	
 		}
 	}
 
@@ -215,7 +215,7 @@ void Start(){
 		banner.OnLoadedAction -= OnLoadedAction;
 		// Scene 0 is the one BacktoMenu loads. The banner is hidden there if its first load
 		// finishes while that scene is open.
-		if(Application.loadedLevel.Equals(0))
+		if(Application.loadedLevel == 0)
 			bannerHide ();
 	}
 	
