@@ -15,28 +15,28 @@ public class FeatureManager : MonoBehaviour {
 			AndroidMessage.Create(title, message);
 	}
 	
-	public static void handleException(string s) {
+	public static void handleException(string stackTrace) {
 		if(exceptionFlag) {
 			exceptionFlag = false;
 			AndroidToast.ShowToastNotification("An exception has been encountered. Please help us resolve it by sending the mail.", 5);
-			SendEmail(s);
+			SendEmail(stackTrace);
 		}
 	}
 
-	public static void SendEmail(int a){
+	public static void SendEmail(int mailType){
 		string m_EmailID = "feedback@studio.example";
 		string m_Subject = string.Empty;
 		string m_Body = string.Empty;
 		// 1 sends a suggestion with device model and OS. 2 sends an issue report that adds
 		// graphics, memory and CPU details. Any other value opens a mail with empty subject and
 		// body.
-		if(a == 1){
+		if(mailType == 1){
 			m_Subject = MyEscapeURL("Suggestions for Real Classic Racer");
 			m_Body = MyEscapeURL("\nDevice Model: " + SystemInfo.deviceModel + "\nDevice OS: "+ SystemInfo.operatingSystem +
 			"\n\n\n\n\n\n");
 		}
 		
-		if(a == 2)
+		if(mailType == 2)
 		{ 
 			m_Subject = MyEscapeURL("Reporting Issue in Real Classic Racer");
 			m_Body = MyEscapeURL("\nDevice Model: " + SystemInfo.deviceModel + "\nDevice OS: "+ SystemInfo.operatingSystem
@@ -52,10 +52,10 @@ public class FeatureManager : MonoBehaviour {
 	}
 		
 	// An exception report: the stack trace as the body.
-	public static void SendEmail(string s){
+	public static void SendEmail(string stackTrace){
 		string m_EmailID = "feedback@studio.example";
 		string m_Subject = MyEscapeURL("Exception Report");
-		string m_Body = MyEscapeURL(s);
+		string m_Body = MyEscapeURL(stackTrace);
 		Application.OpenURL("mailto:" + m_EmailID + "?subject=" + m_Subject + "&body=" + m_Body);
 	}
 

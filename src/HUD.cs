@@ -109,9 +109,9 @@ public class HUD : MonoBehaviour {
 	ValueChangeCheck(PlayerPrefs.GetFloat("MusicSound"));
 	}
 	
-	public static void ValueChangeCheck(float getVolume)
+	public static void ValueChangeCheck(float volume)
 	 	{
-	 		GameObject.Find("MainCamera").GetComponent<AudioSource>().volume = getVolume;
+	 		GameObject.Find("MainCamera").GetComponent<AudioSource>().volume = volume;
 	 	}
 		
 	
