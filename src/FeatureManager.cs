@@ -60,8 +60,6 @@ public class FeatureManager : MonoBehaviour {
 	}
 
 	public static string MyEscapeURL (string url) {
-		string escapedURL = WWW.EscapeURL(url);
-		escapedURL = escapedURL.Replace("+", "%20");
-		return escapedURL;
+		return WWW.EscapeURL(url).Replace("+", "%20");
 	}
 }

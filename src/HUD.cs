@@ -66,7 +66,7 @@ public class HUD : MonoBehaviour {
 		CarControlButtonScreen.SetActive(true);
 		scoreScreen.SetActive(true);
 		
-		hudScreen.gameObject.SetActive(true);
+		hudScreen.SetActive(true);
 		pauseScreen.SetActive(false);
 		
 		pauseButton.gameObject.SetActive(true);
